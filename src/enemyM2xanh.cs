@@ -67,8 +67,8 @@ public class enemyM2xanh : IEnemyBasic
     private void Attack()
     {
         int Random = UnityEngine.Random.Range(0, 100);
-        // Range(0, 100) yields 0..99, so "<= 80" passes 81 of 100 rolls.
-        if (Random <= 80 && checkdown)
+        // Range(0, 100) yields 0..99, so "< 80" passes 80 of 100 rolls.
+        if (Random < 80 && checkdown)
         {
             if (transform.position.x > -1.15f)
             {
