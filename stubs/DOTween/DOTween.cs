@@ -85,21 +85,15 @@ public static class ShortcutExtensions
     {
         var points = new List<Vector3> { target.position };
         points.AddRange(path);
+        var segments = new float[points.Count];
         float length = 0;
-        for (int i = 1; i < points.Count; i++) length += Vector3.Distance(points[i - 1], points[i]);
+        for (int i = 1; i < points.Count; i++) length += segments[i] = Vector3.Distance(points[i - 1], points[i]);
         return new Tween(target, duration, f =>
         {
             float left = f * length;
-            for (int i = 1; i < points.Count; i++)
-            {
-                float segment = Vector3.Distance(points[i - 1], points[i]);
-                if (left <= segment || i == points.Count - 1)
-                {
-                    target.position = segment == 0 ? points[i] : points[i - 1] + (points[i] - points[i - 1]) * Math.Min(left / segment, 1);
-                    return;
-                }
-                left -= segment;
-            }
+            int i = 1;
+            while (i < points.Count - 1 && left > segments[i]) left -= segments[i++];
+            target.position = segments[i] == 0 ? points[i] : points[i - 1] + (points[i] - points[i - 1]) * Math.Min(left / segments[i], 1);
         });
     }
 
