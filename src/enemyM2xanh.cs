@@ -66,9 +66,9 @@ public class enemyM2xanh : IEnemyBasic
 
     private void Attack()
     {
-        int Random = UnityEngine.Random.Range(0, 100);
+        int roll = Random.Range(0, 100);
         // Range(0, 100) yields 0..99, so "< 80" passes 80 of 100 rolls.
-        if (Random < 80 && checkdown)
+        if (roll < 80 && checkdown)
         {
             if (transform.position.x > -1.15f)
             {
@@ -108,33 +108,33 @@ public class enemyM2xanh : IEnemyBasic
                             // ItemDanM, 5 gives ItemDanF, any other value drops nothing.
                             if (IGameController.Instance.status_map2 == 1)
                             {
-                                var a = IGameController.Instance.ItemDanR.Spawn(transform.position);
-								a.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
-								a.transform.DOScale(Vector3.one, 1f);
+                                var item = IGameController.Instance.ItemDanR.Spawn(transform.position);
+								item.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+								item.transform.DOScale(Vector3.one, 1f);
 								// The horizontal launch speed equals the enemy's x position, so a
 								// drop at x = -0.8 flies left at 0.8 while rising at 4.
-								a.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.position.x, 4);
+								item.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.position.x, 4);
                             }
                             else if (IGameController.Instance.status_map2 == 2)
                             {
-                                var a = IGameController.Instance.ItemDanM.Spawn(transform.position);
-								a.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
-								a.transform.DOScale(Vector3.one, 1f);
-								a.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.position.x, 4);
+                                var item = IGameController.Instance.ItemDanM.Spawn(transform.position);
+								item.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+								item.transform.DOScale(Vector3.one, 1f);
+								item.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.position.x, 4);
                             }
                             else if (IGameController.Instance.status_map2 == 4)
                             {
-                                var a = IGameController.Instance.ItemDanM.Spawn(transform.position);
-								a.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
-								a.transform.DOScale(Vector3.one, 1f);
-								a.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.position.x, 4);
+                                var item = IGameController.Instance.ItemDanM.Spawn(transform.position);
+								item.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+								item.transform.DOScale(Vector3.one, 1f);
+								item.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.position.x, 4);
                             }
                             else if (IGameController.Instance.status_map2 == 5)
                             {
-                                var a = IGameController.Instance.ItemDanF.Spawn(transform.position);
-								a.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
-								a.transform.DOScale(Vector3.one, 1f);
-								a.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.position.x, 4);
+                                var item = IGameController.Instance.ItemDanF.Spawn(transform.position);
+								item.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+								item.transform.DOScale(Vector3.one, 1f);
+								item.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.position.x, 4);
                             }
                         }
                     }
