@@ -10,17 +10,17 @@ public class SpawnBoomSt5 : MonoBehaviour {
 
     private void Update()
     {
-        float x = 0;
+        float distance = 0;
         // Level 3 measures distance on y instead of x.
         if (IGameController.Instance.level != 3) {
-            x = Mathf.Abs(transform.position.x - IPlayerController.Instance.transform.position.x);
+            distance = Mathf.Abs(transform.position.x - IPlayerController.Instance.transform.position.x);
         }
         else {
-            x = Mathf.Abs(transform.position.y - IPlayerController.Instance.transform.position.y);
+            distance = Mathf.Abs(transform.position.y - IPlayerController.Instance.transform.position.y);
         }
         // The timer only advances within 5 units and keeps its value while the player is further
         // away.
-        if (x <= 5f)
+        if (distance <= 5f)
         {
             _time += Time.deltaTime;
         }
@@ -33,7 +33,7 @@ public class SpawnBoomSt5 : MonoBehaviour {
 
     private void SinhBoom()
     {
-        GameObject a = IGameController.Instance.BoomSt5.Spawn(this.transform.position);
-        a.GetComponent<Rigidbody2D>().velocity = new Vector2(1, 4);
+        GameObject bomb = IGameController.Instance.BoomSt5.Spawn(this.transform.position);
+        bomb.GetComponent<Rigidbody2D>().velocity = new Vector2(1, 4);
     }
 }

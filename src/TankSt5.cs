@@ -27,9 +27,9 @@ public class TankSt5 : IEnemyBasic
         while (true)
         {
             yield return new WaitForSeconds(0.8f);
-            var ect = IGameController.Instance.BuletDo.Spawn().GetComponent<BulletMove>();
+            var bullet = IGameController.Instance.BuletDo.Spawn().GetComponent<BulletMove>();
             // Fires at -150 degrees from a point up-left of the tank.
-            ect.InitBullet(transform.position + new Vector3(-1.2f, 0.6f, 0), -150);
+            bullet.InitBullet(transform.position + new Vector3(-1.2f, 0.6f, 0), -150);
         }
     }
 

@@ -11,15 +11,15 @@ public class enemyPhaoSt5 : IEnemyBasic
     public float CountTimeAttack;
     public override void Update()
     {
-        float x = 0;
+        float distance = 0;
         // Level 3 measures distance on y instead of x.
         if (IGameController.Instance.level != 3) {
-            x = Mathf.Abs(transform.position.x - IPlayerController.Instance.transform.position.x);
+            distance = Mathf.Abs(transform.position.x - IPlayerController.Instance.transform.position.x);
         }
         else {
-            x = Mathf.Abs(transform.position.y - IPlayerController.Instance.transform.position.y);
+            distance = Mathf.Abs(transform.position.y - IPlayerController.Instance.transform.position.y);
         }
-        if (x<=7f)
+        if (distance<=7f)
         {
             CountTimeAttack += Time.deltaTime;
             if (CountTimeAttack>=2f)
@@ -37,8 +37,8 @@ public class enemyPhaoSt5 : IEnemyBasic
         // pointing left at 180 degrees.
         EnemyAni.Play("Ban", -1, 0);
         yield return new WaitForSeconds(0.15f);
-        var ect = IGameController.Instance.BuletDo.Spawn().GetComponent<BulletMove>();
-        ect.InitBullet(transform.position + new Vector3(-0.5f, 0.9f, 0), 180f);
+        var bullet = IGameController.Instance.BuletDo.Spawn().GetComponent<BulletMove>();
+        bullet.InitBullet(transform.position + new Vector3(-0.5f, 0.9f, 0), 180f);
 
     }
 
