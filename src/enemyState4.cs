@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class enemyState4 : IEnemyBasic
 {
-    private Vector3 post;
+    private Vector3 startPosition;
     public string Run;
     public string Attack;
     public float Time;
@@ -25,7 +25,7 @@ public class enemyState4 : IEnemyBasic
     public override void Start()
     {
         // Remembers the start position once so OnDisable can put a reused object back there.
-        post = transform.position;
+        startPosition = transform.position;
     }
 
     IEnumerator Xuly()
@@ -36,7 +36,7 @@ public class enemyState4 : IEnemyBasic
         // Enemies at exactly x = 0 neither move nor flip but still fire.
         if (transform.position.x>0)
         {
-            transform.DOLocalMoveX(transform.position.x + -1f, 1f).SetEase(Ease.Linear).OnComplete(delegate ()
+            transform.DOLocalMoveX(transform.position.x - 1f, 1f).SetEase(Ease.Linear).OnComplete(delegate ()
             {
                 EnemyAni.Play(Attack);
             });
@@ -63,16 +63,16 @@ public class enemyState4 : IEnemyBasic
     IEnumerator CreateBullet()
     {
         yield return new WaitForSeconds(3f);
-        Vector3 Direct = IPlayerController.Instance.transform.position - transform.position;
-        float Angle = Mathf.Atan2(Direct.y, Direct.x) * Mathf.Rad2Deg;
+        Vector3 Direction = IPlayerController.Instance.transform.position - transform.position;
+        float Angle = Mathf.Atan2(Direction.y, Direction.x) * Mathf.Rad2Deg;
         var bullet = IGameController.Instance.Bullet.Spawn().GetComponent<BulletMove>();
         // Both shots aim 10 degrees above the direct line to the player, each re-aimed at its own
         // moment.
         Angle += 10;
         bullet.InitBulletMap2(transform.position, Angle);
         yield return new WaitForSeconds(1f);
-        Vector3 Direct2 = IPlayerController.Instance.transform.position - transform.position;
-        float Angle2 = Mathf.Atan2(Direct2.y, Direct2.x) * Mathf.Rad2Deg;
+        Vector3 Direction2 = IPlayerController.Instance.transform.position - transform.position;
+        float Angle2 = Mathf.Atan2(Direction2.y, Direction2.x) * Mathf.Rad2Deg;
         var bullet2 = IGameController.Instance.Bullet.Spawn().GetComponent<BulletMove>();
         Angle2 += 10;
         bullet2.InitBulletMap2(transform.position, Angle2);
@@ -80,7 +80,7 @@ public class enemyState4 : IEnemyBasic
         EnemyAni.Play(Run);
         if (transform.position.x>0)
         {
-            transform.DOLocalMoveX(transform.position.x + -5f, 6f).SetEase(Ease.Linear).OnComplete(delegate ()
+            transform.DOLocalMoveX(transform.position.x - 5f, 6f).SetEase(Ease.Linear).OnComplete(delegate ()
             {
                 this.gameObject.SetActive(false);
             });
@@ -98,7 +98,7 @@ public class enemyState4 : IEnemyBasic
     {
         // Resets position and kills tweens so a pending OnComplete cannot act on the next
         // activation.
-        transform.position = post;
+        transform.position = startPosition;
         transform.DOKill();
     }
 }
