@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class Boss_St5 : IEnemyBasic
 {
-    private bool check;
+    private bool shiftedRight;
     public override void OnEnable()
     {
         base.OnEnable();
@@ -21,10 +21,10 @@ public class Boss_St5 : IEnemyBasic
     {
 		while (true)
 		{
-			// Nine seconds visible plus three hidden gives a 12-second cycle; check alternates the
+			// Nine seconds visible plus three hidden gives a 12-second cycle; shiftedRight alternates the
 			// shift direction so the boss returns to its start.
 			yield return new WaitForSeconds(9f);
-			if (check==false)
+			if (shiftedRight==false)
 			{
 				transform.localScale = Vector3.zero;
 				yield return new WaitForSeconds(3f);
@@ -33,7 +33,7 @@ public class Boss_St5 : IEnemyBasic
 				transform.position = new Vector3(transform.position.x + 2.5f, transform.position.y, transform.position.z);
 				// Each relocation starts a new volley alongside any still running.
 				StartCoroutine(AttackBoss());
-				check = true;
+				shiftedRight = true;
 			}
 			else
 			{
@@ -43,7 +43,7 @@ public class Boss_St5 : IEnemyBasic
 				transform.localScale = Vector3.one;
 				transform.position = new Vector3(transform.position.x - 2.5f, transform.position.y, transform.position.z);
 				StartCoroutine(AttackBoss());
-				check = false;
+				shiftedRight = false;
 			}
 		}
     }
@@ -55,7 +55,7 @@ public class Boss_St5 : IEnemyBasic
         for (int i = 0; i < 5; i++)
         {
             yield return new WaitForSeconds(0.5f);
-            GameObject a = IGameController.Instance.Bulet_BossSt5.Spawn();
+            GameObject shot = IGameController.Instance.Bulet_BossSt5.Spawn();
             if (i%2==0)
             {
                 Vector3[] path1 = new Vector3[4];
@@ -64,9 +64,9 @@ public class Boss_St5 : IEnemyBasic
                 path1[2] = new Vector3(path1[1].x, path1[1].y - 3.5f, path1[1].z);
                 path1[3] = new Vector3(path1[2].x + 15, path1[2].y, path1[2].z);
 
-                a.transform.position = path1[0];
+                shot.transform.position = path1[0];
                 // Each path takes 10 seconds in total regardless of its length.
-                a.transform.DOPath(path1, 10, PathType.Linear, PathMode.Full3D);
+                shot.transform.DOPath(path1, 10, PathType.Linear, PathMode.Full3D);
             }
             else
             {
@@ -76,8 +76,8 @@ public class Boss_St5 : IEnemyBasic
                 path1[2] = new Vector3(path1[1].x, path1[1].y - 3.5f, path1[1].z);
                 path1[3] = new Vector3(path1[2].x - 15, path1[2].y, path1[2].z);
 
-                a.transform.position = path1[0];
-                a.transform.DOPath(path1, 10, PathType.Linear, PathMode.Full3D);
+                shot.transform.position = path1[0];
+                shot.transform.DOPath(path1, 10, PathType.Linear, PathMode.Full3D);
             }
         }
     }
